@@ -1,0 +1,47 @@
+using System;
+using Seltalio.Controllers;
+using Seltalio.data;
+using Seltalio.data.strings;
+using UnityEngine;
+
+[Serializable]
+public class RiftObjectiveMissionPresentation : MissionQuestObjectivePresentation
+{
+    protected override string GetComputedTitle()
+    {
+        // Only Close objectives get a translated title. Clear objectives show the placeholder.
+        RiftQuestEventArgs qe = (RiftQuestEventArgs)questObjective.questEventArgs[0];
+        if (qe.riftQuestEventAction == RiftQuestEventArgs.RiftQuestEventAction.Close)
+            return Translate(Seltalio.data.strings.StringKeys.QuestObjective.RiftObjective_DestroyRift_mission, qe.rift.corruptionState, questObjective.targetCount, questObjective.targetCount);
+
+        return "[Rift objective]";
+    }
+
+    public override string GetProgressText(ProgressTemplate template = ProgressTemplate.ProgressBar)
+    {
+        RiftQuestEventArgs qe = (RiftQuestEventArgs)questObjective.questEventArgs[0];
+
+        if (qe.riftQuestEventAction == RiftQuestEventArgs.RiftQuestEventAction.Clear)
+        {
+            if (GameController.world.currentZone.currentDungeon != null)
+            {
+                if (GameController.world.currentZone.currentDungeon.zoneId == qe.rift.location.zoneId &&
+                    GameController.world.currentZone.currentDungeon.regionId == qe.rift.location.regionId &&
+                    GameController.world.currentZone.currentDungeon.dungeonId == qe.rift.location.spawnPointId)
+                {
+                    int total = GameController.world.currentZone.currentDungeon.riftSpawnManager.GetSpawnPoints().Count;
+                    string template2 = this.GetProgressTemplate(template);
+                    return string.Format(template2, ((RiftObjective)questObjective).cleanedRifts, total);
+                }
+            }
+            else
+            {
+                // Outside a dungeon this always returns an empty string, whatever the template.
+                return template != ProgressTemplate.ProgressBar && template != ProgressTemplate.Title ? string.Empty : string.Empty;
+            }
+        }
+
+
+        return base.GetProgressText(template);
+    }
+}
