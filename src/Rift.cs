@@ -5,7 +5,6 @@ using Seltalio.Controllers;
 using UnityEngine;
 using Seltalio.data;
 using ZoneSystem.Framework;
-using ZoneSystem.Core;
 
 /// <summary>
 /// This is the rift data entity. Controller and GameObject are runtime-only and are rebuilt through

@@ -3,11 +3,6 @@ using Seltalio.Common.Extensions;
 using Seltalio.Controllers;
 using Seltalio.data;
 using Seltalio.data.strings;
-using Seltalio.Utilities;
-using Seltalio.WP8.Facebook;
-using DG.Tweening;
-using Seltalio.Overworld;
-using Event = Seltalio.data.Event;
 
 public static class RiftFactory
 {

@@ -2,6 +2,7 @@ using System;
 using Seltalio.Common.Extensions;
 using Seltalio.data;
 using UnityEngine;
+using ZoneSystem.Framework;
 using ZoneSystem.Spawn;
 
 [Serializable]

@@ -1,9 +1,7 @@
 using System;
 using ZoneSystem.Spawn;
-using DG.Tweening;
 using Seltalio.Controllers;
 using Seltalio.data.strings;
-using Seltalio.Utilities;
 using ZoneSystem.Framework;
 using Zone = ZoneSystem.Framework.Zone;
 

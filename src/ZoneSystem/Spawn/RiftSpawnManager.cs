@@ -5,6 +5,7 @@ using Seltalio.Common.Extensions;
 using Seltalio.Common.Timer;
 using Seltalio.data;
 using UnityEngine;
+using ZoneSystem.Framework;
 
 namespace ZoneSystem.Spawn
 {
@@ -278,7 +279,7 @@ namespace ZoneSystem.Spawn
         {
             var updatedPresentation = false;
             var riftConfig = riftQuestEventArgs.rift;
-            if (riftQuestEventArgs.riftQuestEventAction == RiftQuestEventAction.CreateTargets)
+            if (riftQuestEventArgs.riftQuestEventAction == RiftQuestEventArgs.RiftQuestEventAction.Close)
             {
                 // Quest rifts are placed only outside dungeons, in the current zone or in a zone
                 // marked Anywhere.
