@@ -59,9 +59,9 @@ public class RiftSpawnPoint : SpawnPoint
 
         inUse = false;
         riftSpawnManager.totalSpawns--;
-        onDespawn.SafeInvoke(this);
-        // The rift is cleared last, after DestroyVisual and the listeners have used it.
+        // The rift is cleared before the listeners run, since a refill may spawn a new rift here.
         rift = null;
+        onDespawn.SafeInvoke(this);
     }
 
     public override void CreateVisual()

@@ -58,6 +58,13 @@ public static class Game
         return area.riftSpawnManager.GetSpawnPoints().Where(p => p.inUse).ToArray();
     }
 
+    public static RiftObjective Objective(RiftQuestEventArgs.RiftQuestEventAction action, int targetCount, params Rift[] rifts)
+    {
+        var objective = new RiftObjective { targetCount = targetCount, objectivePresentation = new RiftObjectiveMainQuestPresentation() };
+        objective.questEventArgs.AddRange(rifts.Select(rift => new RiftQuestEventArgs(rift, action)));
+        return objective;
+    }
+
     public static void Tap(Rift rift)
     {
         rift.riftGameObject.SendMessage("OnMouseDown");
