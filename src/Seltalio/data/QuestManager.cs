@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Seltalio.Common.Extensions;
 
 namespace Seltalio.data
 {
@@ -34,10 +35,7 @@ namespace Seltalio.data
 
         internal void RaiseObjectiveProgress(QuestObjectiveAbs objective)
         {
-            if (OnQuestObjectiveProgress != null)
-            {
-                OnQuestObjectiveProgress(objective);
-            }
+            OnQuestObjectiveProgress.SafeInvoke(objective);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Seltalio.Common.Extensions;
 
 namespace Seltalio.Common.Timer
 {
@@ -45,7 +46,7 @@ namespace Seltalio.Common.Timer
                     {
                         timer.Stop();
                     }
-                    timer.intervalElapsed?.Invoke();
+                    timer.intervalElapsed.SafeInvoke();
                 }
             }
         }
