@@ -59,7 +59,7 @@ PrintRifts("Objective started");
 
 // The hero walks away, then frames run past the zone's spawn interval.
 Hero.ingameModel.transform.localPosition = new Vector3(-100, 0, -100);
-Time.deltaTime = 0.02f;
+Time.unscaledDeltaTime = 0.02f;
 for (var frame = 0; frame < 1600; frame++)
 {
     game.SendMessage("Update");

@@ -41,10 +41,10 @@ public class FPSCounter : MonoBehaviour
 
     private void Update()
     {
-        _timeleft -= Time.deltaTime;
-        // This sums the instantaneous fps scaled by timeScale. With timeScale 1 and 20 ms frames,
-        // each frame adds 50.
-        _accum += Time.timeScale / Time.deltaTime;
+        _timeleft -= Time.unscaledDeltaTime;
+        // This sums the instantaneous fps on real time, so a pause does not stop it. With 20 ms
+        // frames, each frame adds 50.
+        _accum += 1 / Time.unscaledDeltaTime;
 
         _frames++;
 

@@ -14,10 +14,20 @@ public class EngineScriptTests
         Time.timeScale = 1;
         for (var frame = 0; frame < 26; frame++)
         {
-            Time.deltaTime = frame % 2 == 0 ? 0.01f : 0.03f;
+            Time.unscaledDeltaTime = frame % 2 == 0 ? 0.01f : 0.03f;
             counter.gameObject.SendMessage("Update");
         }
         Assert.Equal(66.667, counter.currentFps, 2);
+
+        // While paused the window still ends, on real time.
+        Time.timeScale = 0;
+        Time.unscaledDeltaTime = 0.02f;
+        for (var frame = 0; frame < 26; frame++)
+        {
+            counter.gameObject.SendMessage("Update");
+        }
+        Time.timeScale = 1;
+        Assert.Equal(50, counter.currentFps, 2);
 
         counter.AddSampledFramerate();
         counter.AddSampledFramerate();

@@ -6,8 +6,13 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float deltaTime;
+        public static float unscaledDeltaTime;
         public static float timeScale = 1f;
+
+        public static float deltaTime
+        {
+            get { return unscaledDeltaTime * timeScale; }
+        }
     }
 
     public static class Debug
