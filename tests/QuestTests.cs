@@ -49,7 +49,7 @@ public class QuestTests
     }
 
     [Fact]
-    public void A_close_objective_anywhere_places_at_its_spawn_point_in_any_zone()
+    public void A_close_objective_anywhere_places_at_its_spawn_point_in_any_zone_replacing_a_rift_there()
     {
         Game.Start(Data(Forest, North, 30, 40), Data(Desert, North, 30, 40));
         var config = new Rift { location = new Location { zoneId = ZoneSystem.Framework.Zone.ZoneId.Anywhere, spawnPointId = "Desert40" } };
@@ -58,6 +58,11 @@ public class QuestTests
 
         Assert.Empty(Holding(Zone(Forest), config));
         Assert.Equal("Desert40", Holding(Zone(Desert), config).Single().id);
+
+        // Forest is at its spawnMin, so the replaced rift's despawn must not refill this point.
+        var forestConfig = new Rift { location = new Location { zoneId = Forest, spawnPointId = "Forest40" } };
+        Hero.questManager.StartObjective(Objective(Close, 1, forestConfig));
+        Assert.Equal("Forest40", Holding(Zone(Forest), forestConfig).Single().id);
     }
 
     [Fact]

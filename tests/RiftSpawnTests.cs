@@ -45,7 +45,7 @@ public class RiftSpawnTests
         Assert.Equal(2, Open(Zone(Forest)).Length);
         Hero.ingameModel.transform.localPosition = new Vector3(-100, 0, 0);
 
-        Time.deltaTime = 10;
+        Time.unscaledDeltaTime = 10;
         GameController.persistentRoot.SendMessage("Update");
         GameController.persistentRoot.SendMessage("Update");
         Assert.Equal(2, Open(Zone(Forest)).Length);
@@ -54,7 +54,7 @@ public class RiftSpawnTests
     }
 
     [Fact]
-    public void A_despawn_below_spawnMin_refills_until_spawning_stops()
+    public void A_despawn_below_spawnMin_refills_until_spawning_stops_but_not_a_point_being_replaced()
     {
         Game.Start(Data(Forest, North, 30, 40), Data(Desert, North, 30));
         var manager = Zone(Forest).riftSpawnManager;
@@ -66,6 +66,10 @@ public class RiftSpawnTests
         Assert.True(point.inUse);
         Assert.NotSame(closed, point.rift);
         Assert.True(point.rift.hasVisual);
+        Assert.Equal(2, manager.totalSpawns);
+
+        manager.OpenAllRifts(new Rift { demonAmount = 7 });
+        Assert.All(Open(Zone(Forest)), p => Assert.Equal(7, p.rift.demonAmount));
         Assert.Equal(2, manager.totalSpawns);
 
         manager.StopSpawning();

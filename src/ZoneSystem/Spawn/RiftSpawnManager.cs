@@ -230,7 +230,11 @@ namespace ZoneSystem.Spawn
         {
             foreach (var spawnPoint in spawnPoints)
             {
+                // Spawning pauses for the despawn, so a refill does not take the freed point.
+                var wasSpawning = spawningState;
+                spawningState = false;
                 spawnPoint.Despawn();
+                spawningState = wasSpawning;
                 spawnPoint.riftSpawnManager = this;
                 spawnPoint.Spawn(riftConfig);
             }
@@ -243,7 +247,7 @@ namespace ZoneSystem.Spawn
 
         public override void CreateVisuals()
         {
-            foreach (var spawnPoint in _riftSpawnData.spawnPoints)
+            foreach (var spawnPoint in spawnPoints)
             {
                 if (spawnPoint.inUse)
                 {
@@ -256,7 +260,7 @@ namespace ZoneSystem.Spawn
 
         public override void DestroyVisuals()
         {
-            foreach (var spawnPoint in _riftSpawnData.spawnPoints)
+            foreach (var spawnPoint in spawnPoints)
             {
                 if (spawnPoint.inUse)
                 {
@@ -330,7 +334,11 @@ namespace ZoneSystem.Spawn
                             area.ClearRangeForSpawn(spawn, null, new List<Type> { typeof (EnemySpawnManager) });
                         }
                         
+                        // Spawning pauses for the despawn, so a refill does not take the freed point.
+                        var wasSpawning = spawningState;
+                        spawningState = false;
                         spawn.Despawn();
+                        spawningState = wasSpawning;
 
                         spawn.riftSpawnManager = this;
                         spawn.Spawn(riftConfig);
