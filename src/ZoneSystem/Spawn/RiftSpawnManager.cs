@@ -97,6 +97,15 @@ namespace ZoneSystem.Spawn
             }
         }
 
+        // Spawning pauses for the despawn, so a refill does not take the freed point.
+        private void DespawnWithoutRefill(RiftSpawnPoint spawnPoint)
+        {
+            var wasSpawning = spawningState;
+            spawningState = false;
+            spawnPoint.Despawn();
+            spawningState = wasSpawning;
+        }
+
         public override void CreateSpawn(bool singleSpawn)
         {
             // Spawn an actual rift
@@ -230,11 +239,7 @@ namespace ZoneSystem.Spawn
         {
             foreach (var spawnPoint in spawnPoints)
             {
-                // Spawning pauses for the despawn, so a refill does not take the freed point.
-                var wasSpawning = spawningState;
-                spawningState = false;
-                spawnPoint.Despawn();
-                spawningState = wasSpawning;
+                DespawnWithoutRefill(spawnPoint);
                 spawnPoint.riftSpawnManager = this;
                 spawnPoint.Spawn(riftConfig);
             }
@@ -334,11 +339,7 @@ namespace ZoneSystem.Spawn
                             area.ClearRangeForSpawn(spawn, null, new List<Type> { typeof (EnemySpawnManager) });
                         }
                         
-                        // Spawning pauses for the despawn, so a refill does not take the freed point.
-                        var wasSpawning = spawningState;
-                        spawningState = false;
-                        spawn.Despawn();
-                        spawningState = wasSpawning;
+                        DespawnWithoutRefill(spawn);
 
                         spawn.riftSpawnManager = this;
                         spawn.Spawn(riftConfig);
