@@ -52,8 +52,7 @@ public class RiftObjectiveMainQuestPresentation : MainQuestObjectivePresentation
                     // The total is the number of rift spawn points in the current dungeon, and
                     // cleaned rifts are counted against it.
                     int total = GameController.world.currentZone.currentDungeon.riftSpawnManager.GetSpawnPoints().Count;
-                    string template2 = this.GetProgressTemplate(template);
-                    return string.Format(template2, ((RiftObjective)questObjective).cleanedRifts, total);
+                    return string.Format(this.GetProgressTemplate(template), ((RiftObjective)questObjective).cleanedRifts, total);
                 }
             }
             else

@@ -30,14 +30,13 @@ public class RiftObjectiveMissionPresentation : MissionQuestObjectivePresentatio
                     GameController.world.currentZone.currentDungeon.dungeonId == qe.rift.location.spawnPointId)
                 {
                     int total = GameController.world.currentZone.currentDungeon.riftSpawnManager.GetSpawnPoints().Count;
-                    string template2 = this.GetProgressTemplate(template);
-                    return string.Format(template2, ((RiftObjective)questObjective).cleanedRifts, total);
+                    return string.Format(this.GetProgressTemplate(template), ((RiftObjective)questObjective).cleanedRifts, total);
                 }
             }
             else
             {
                 // Outside a dungeon this always returns an empty string, whatever the template.
-                return template != ProgressTemplate.ProgressBar && template != ProgressTemplate.Title ? string.Empty : string.Empty;
+                return string.Empty;
             }
         }
 
