@@ -18,7 +18,7 @@ public class RiftObjectiveMainQuestPresentation : MainQuestObjectivePresentation
         switch (e.riftQuestEventAction)
         {
             case RiftQuestEventArgs.RiftQuestEventAction.Close:
-                return Translate(Seltalio.data.strings.StringKeys.QuestObjective.RiftObjective_DestroyRift, e.rift.corruptionState, questObjective.targetCount);
+                return Translate(StringKeys.QuestObjective.RiftObjective_DestroyRift, e.rift.corruptionState, questObjective.targetCount);
             case RiftQuestEventArgs.RiftQuestEventAction.Clear:
                 // A Clear objective needs a dungeon location. Any other location falls back to a
                 // placeholder title.

@@ -12,7 +12,7 @@ public class RiftObjectiveMissionPresentation : MissionQuestObjectivePresentatio
         // Only Close objectives get a translated title. Clear objectives show the placeholder.
         RiftQuestEventArgs qe = (RiftQuestEventArgs)questObjective.questEventArgs[0];
         if (qe.riftQuestEventAction == RiftQuestEventArgs.RiftQuestEventAction.Close)
-            return Translate(Seltalio.data.strings.StringKeys.QuestObjective.RiftObjective_DestroyRift_mission, qe.rift.corruptionState, questObjective.targetCount, questObjective.targetCount);
+            return Translate(StringKeys.QuestObjective.RiftObjective_DestroyRift_mission, qe.rift.corruptionState, questObjective.targetCount, questObjective.targetCount);
 
         return "[Rift objective]";
     }
