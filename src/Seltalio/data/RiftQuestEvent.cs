@@ -64,10 +64,10 @@ namespace Seltalio.data
 
             if (value == 0 && other is RiftQuestEventArgs)
             {
-                var otherObjective = (RiftQuestEventArgs)other;
+                var otherEventArgs = (RiftQuestEventArgs)other;
 
-                bool riftMatch = this.rift.Equals(otherObjective.rift);
-                bool riftActionMatch = this.riftQuestEventAction == otherObjective.riftQuestEventAction;
+                bool riftMatch = this.rift.Equals(otherEventArgs.rift);
+                bool riftActionMatch = this.riftQuestEventAction == otherEventArgs.riftQuestEventAction;
                 if (riftMatch == true && riftActionMatch == true)
                     value = 0;
                 else
@@ -202,13 +202,13 @@ namespace Seltalio.data
                 else
                 {
                     RiftQuestEventArgs e;
-                    foreach (QuestEventArgs _questEventArg in this._workingEventArgs)
+                    foreach (QuestEventArgs questEventArg in this._workingEventArgs)
                     {
-                        e = _questEventArg as RiftQuestEventArgs;
+                        e = questEventArg as RiftQuestEventArgs;
 
                         // For fixed targets, each working arg makes up to its own fire count of
                         // spawns available, starting from zero.
-                        z.riftSpawnManager.MakeSpawnsAvailable(e, 0,  _questEventArg.eventFireCount);
+                        z.riftSpawnManager.MakeSpawnsAvailable(e, 0,  questEventArg.eventFireCount);
                     }
                 }
             }

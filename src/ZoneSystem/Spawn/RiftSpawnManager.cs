@@ -133,7 +133,7 @@ namespace ZoneSystem.Spawn
                         _riftSpawnData.spawnPoints.Count);
                 }
 
-                foreach (var rift in _riftSpawnData.spawnPoints)
+                foreach (var spawnPoint in _riftSpawnData.spawnPoints)
                 {
                     // don't spawn more than we're allowed to.
                     if (spawnCounter >= spawnsToCreate)
@@ -143,13 +143,13 @@ namespace ZoneSystem.Spawn
 
                     // Squared distance, so 400 means 20 units. Points within that range of the
                     // hero are skipped this round.
-                    var distanceFromHero = Vector3.SqrMagnitude(rift.spawnPosition - Hero.ingameModel.transform.localPosition);
+                    var distanceFromHero = Vector3.SqrMagnitude(spawnPoint.spawnPosition - Hero.ingameModel.transform.localPosition);
 
                     // if the hero is too close to the spawn point we skip it
-                    if (rift.inUse == false && distanceFromHero > 400 && spawningState && FeatureUnlockSystem.IsGameFeatureUnlocked("d4ef6e35-0e76-4465-bb14-3d4dbe82ba1e")
-                        && area.IsSpawnPositionClear(rift))
+                    if (spawnPoint.inUse == false && distanceFromHero > 400 && spawningState && FeatureUnlockSystem.IsGameFeatureUnlocked("d4ef6e35-0e76-4465-bb14-3d4dbe82ba1e")
+                        && area.IsSpawnPositionClear(spawnPoint))
                     {
-                        rift.Spawn();
+                        spawnPoint.Spawn();
                         spawnCounter++;
 
                         // Break out if it was only meant to create a single spawn
