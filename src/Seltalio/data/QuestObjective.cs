@@ -21,11 +21,6 @@ namespace Seltalio.data
 
         private QuestObjectivePresentation _objectivePresentation;
 
-        protected List<QuestEventArgs> _questEventArgs
-        {
-            get { return questEventArgs; }
-        }
-
         public QuestObjectivePresentation objectivePresentation
         {
             get { return _objectivePresentation; }

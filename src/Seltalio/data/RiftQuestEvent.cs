@@ -123,14 +123,14 @@ namespace Seltalio.data
             get
             {
                 // This assumes the first event arg is a RiftQuestEventArgs.
-                RiftQuestEventArgs e = (RiftQuestEventArgs) _questEventArgs[0];
+                RiftQuestEventArgs e = (RiftQuestEventArgs) questEventArgs[0];
                 return e.rift.tribe;
             }
         }
 
         public override Location location
         {
-            get { return _questEventArgs[0].questEventLocation; }
+            get { return questEventArgs[0].questEventLocation; }
         }
 
         public override void MakeObjectiveTargetsAvailable()
@@ -143,7 +143,7 @@ namespace Seltalio.data
             // to that loop.
             if (Hero.isInsideDungeon && hasRandomTargets)
             {
-                RiftQuestEventArgs e = (RiftQuestEventArgs)_questEventArgs[0];
+                RiftQuestEventArgs e = (RiftQuestEventArgs)questEventArgs[0];
 
                 switch (e.riftQuestEventAction)
                 {
@@ -178,7 +178,7 @@ namespace Seltalio.data
             {
                 if (hasRandomTargets)
                 {
-                    RiftQuestEventArgs e = (RiftQuestEventArgs)_questEventArgs[0];
+                    RiftQuestEventArgs e = (RiftQuestEventArgs)questEventArgs[0];
 
                     switch (e.riftQuestEventAction)
                     {
@@ -193,7 +193,7 @@ namespace Seltalio.data
                             DungeonLocation dl = e.questEventLocation as DungeonLocation;
                             if (dl != null)
                             {
-                                z.dungeonSpawnManager.OpenEntranceForObjective(dl, e.rift.tribe, e.rift.corruptionState, _questEventArgs[0]);
+                                z.dungeonSpawnManager.OpenEntranceForObjective(dl, e.rift.tribe, e.rift.corruptionState, questEventArgs[0]);
                             }
 
                             break;
@@ -217,7 +217,7 @@ namespace Seltalio.data
 
         protected override void OnQuestEventFired(QuestEventArgs questEventArg)
         {
-            RiftQuestEventArgs e = (RiftQuestEventArgs)this._questEventArgs[0];
+            RiftQuestEventArgs e = (RiftQuestEventArgs)this.questEventArgs[0];
 
             if (e.riftQuestEventAction == RiftQuestEventArgs.RiftQuestEventAction.Clear)
             {
@@ -259,7 +259,7 @@ namespace Seltalio.data
 
         public override int GetProgress(out int total)
         {
-            RiftQuestEventArgs e = (RiftQuestEventArgs)this._questEventArgs[0];
+            RiftQuestEventArgs e = (RiftQuestEventArgs)this.questEventArgs[0];
 
             if (e.riftQuestEventAction == RiftQuestEventArgs.RiftQuestEventAction.Clear)
             {
@@ -279,7 +279,7 @@ namespace Seltalio.data
 
         public override void ShowNotification()
         {
-            RiftQuestEventArgs e = (RiftQuestEventArgs)this._questEventArgs[0];
+            RiftQuestEventArgs e = (RiftQuestEventArgs)this.questEventArgs[0];
 
             if (e.riftQuestEventAction == RiftQuestEventArgs.RiftQuestEventAction.Clear)
             {
