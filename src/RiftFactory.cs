@@ -51,9 +51,7 @@ public static class RiftFactory
 	{
 		GameObject go = (GameObject)GameObject.Instantiate(Resources.Load<GameObject>(RES_PATH+RIFT_PREFAB_NAME));
 		
-		Transform transform = go.transform;
-		
-		transform.parent = ZoneSystem.Spawn.RiftSpawnManager.riftSpawnPointRoot;
+		go.transform.parent = ZoneSystem.Spawn.RiftSpawnManager.riftSpawnPointRoot;
 
 		go.transform.localPosition = rift.spawnPoint.spawnPosition;
 		go.transform.localRotation = rift.spawnPoint.spawnRotation;

@@ -28,4 +28,4 @@ public class WarchestInfoPopup : UIPopupI
 
         LoadRequiredModules();
     }
-};
+}
